@@ -47,7 +47,7 @@ namespace Graph_Gen
 		int C1,C2;
 		int number_clusters;
 
-		private string destFName = @"C:\Documents and Settings\Jordan Miller\My Documents\Acads\BTP_Feb28_2200\BTP\Text_Files";
+		private string destFName = Properties.Settings.Default.OutputFolder;
 		public Form1()
 		{
 			number_clusters = 0;

@@ -10,7 +10,7 @@ namespace Graph_Parsing
     {
         List<int> NodesInCity;   
         string CityName;
-        public static string DBPath = @"Data Source=G:\BTP\Code\Graph_Parsing\Graph_Parsing\Graph_Parsing\Databases\DB.mdb";
+        public static string DBPath = Properties.Settings.Default.DBPath;
 
         string ConnectionString;
         System.Data.OleDb.OleDbConnection oConn;

@@ -27,7 +27,8 @@ namespace Graph_Parsing
 
         /// <summary>
         /// Writes one cache file per ordered pair of a cluster point and a boundary node of the
-        /// same cluster, so either direction can be read back by file name alone.
+        /// same cluster, so either direction can be read back by file name alone. The name holds the
+        /// cluster ID too, since point IDs repeat across clusters.
         /// </summary>
         public void StorePathsToBoundaryNodes(string graphname)
         {
@@ -49,12 +50,12 @@ namespace Graph_Parsing
                         astar.InitializePath(C.clusterID, P.Key, C.clusterID, BoundaryPID);
                         if (astar.path != null && astar.path.Count > 0)
                         {
-                            ser.CreateCache(graphname + "_BNodeSP_" + P.Key + "-" + BoundaryPID + ".dat", astar.path);
+                            ser.CreateCache(graphname + "_BNodeSP_" + C.clusterID + "_" + P.Key + "-" + BoundaryPID + ".dat", astar.path);
                             // Reverse mutates astar.path in place, so it must come after the
                             // forward file is written, or both files would hold the reversed
                             // route.
                             astar.path.Reverse();
-                            ser.CreateCache(graphname + "_BNodeSP_" + BoundaryPID + "-" + P.Key + ".dat", astar.path);
+                            ser.CreateCache(graphname + "_BNodeSP_" + C.clusterID + "_" + BoundaryPID + "-" + P.Key + ".dat", astar.path);
                         }
                     }
                 }
@@ -206,7 +207,7 @@ namespace Graph_Parsing
                 }
                 else
                 {
-                    file_name = graphName + "_BNodeSP_" + S.PointID + "-" + PathFromCache[0].PointID + ".dat";
+                    file_name = graphName + "_BNodeSP_" + S.ClusterID + "_" + S.PointID + "-" + PathFromCache[0].PointID + ".dat";
                     SBPath = (List<NodeID>)ser.ReadFromCache(file_name);
                 }
                 // A cache read that returns null adds nothing, which leaves a gap in Path instead
@@ -219,7 +220,7 @@ namespace Graph_Parsing
                 }
                 else
                 {
-                    file_name = graphName + "_BNodeSP_" + PathFromCache[PathFromCache.Count - 1].PointID + "-" + D.PointID + ".dat";
+                    file_name = graphName + "_BNodeSP_" + D.ClusterID + "_" + PathFromCache[PathFromCache.Count - 1].PointID + "-" + D.PointID + ".dat";
                     DBPath = (List<NodeID>)ser.ReadFromCache(file_name);
                 }
                 // The first and last cached nodes are dropped because the boundary-node legs
@@ -296,6 +297,8 @@ namespace Graph_Parsing
             // reversed to run forward; this alters the stored list in place.
             DestPathToClosestBoundary.path.Reverse();            
             Path.AddRange(DestPathToClosestBoundary.path);
+            // Joined legs share their end nodes, which are kept once each.
+            Path = Path.Where((node, i) => i == 0 || !node.Equals(Path[i - 1])).ToList();
             
         }
 

@@ -75,14 +75,14 @@ namespace Graph_Parsing
                     return base.EdgeCost(ReverseMapping[SrcPID].ClusterID, ReverseMapping[SrcPID].PointID, 
                                             ReverseMapping[DestPID].ClusterID, ReverseMapping[DestPID].PointID);
                 }
-                return base.EdgeCost(SrcCID, SrcPID, DestCID, DestPID);
+                return baseEdgeCost(SrcCID, SrcPID, DestCID, DestPID);
             }
         }
 
         public override double EuclidCost(int SrcCID, int SrcPID, int DestCID, int DestPID)
         {
             if (isReal) return base.EuclidCost(ReverseMapping[SrcPID].ClusterID, ReverseMapping[SrcPID].PointID, ReverseMapping[DestPID].ClusterID, ReverseMapping[DestPID].PointID);
-            else return base.EuclidCost(SrcCID, SrcPID, DestCID, DestPID);
+            else return baseEuclidCost(SrcCID, SrcPID, DestCID, DestPID);
         }
         public override String GetPointID(NodeID node)
         {

@@ -47,7 +47,7 @@ namespace Graph_Parsing
 		private System.Windows.Forms.Button buttonCBHCache;
 		private RealMap RMap;
 		private List<NodeID> Shortest_Path;
-		private static String path_file = "C:\\Documents and Settings\\Jordan Reyes\\My Documents\\Acads\\BTP_Feb28_2200\\BTP\\Code\\Graph_Parsing\\Graph_Parsing\\Graph_Parsing\\Maps\\path.html";
+		private static String path_file = Properties.Settings.Default.MapFile;
 		private System.Windows.Forms.Button buttonViewDir;
 		/// <summary>
 		/// Required designer variable.

@@ -386,7 +386,8 @@ namespace Graph_Parsing
                 if (PonLine(P, x1, y1, x2, y2))
                 {
                     // PonLine tests the infinite line, so the point must also fall within the
-                    // edge's x range, or its y range for a vertical edge.
+                    // edge's x range, or its y range for a vertical edge; otherwise the other edges
+                    // are tried.
                     if (x1 != x2 && Parser.min(x1, x2) <= P.x && Parser.max(x1, x2) >= P.x)
                     {
                         return true;
@@ -395,7 +396,6 @@ namespace Graph_Parsing
                     {
                         return true;
                     }
-                    else return false;
                 }
             } // P does not lie on any of the edges
             if (P.x < min_x || P.x > max_x || P.y < min_y || P.y > max_y) return false; //it does not even lie in the rectangle containing the polygon

@@ -10,7 +10,7 @@ namespace Graph_Parsing
     class Serialize
     {
         /// <summary>
-        /// Writes the file under the fixed cache folder and overwrites any existing file with the
+        /// Writes the file under the cache folder (the CachePath setting) and overwrites any existing file with the
         /// same name.
         /// </summary>
         public void CreateCache(string filename, object toWrite)
@@ -22,7 +22,7 @@ namespace Graph_Parsing
             stream.Close();
         }
 
-        string path = "G:\\\\BTP\\\\Code\\\\Graph_Parsing\\\\Graph_Parsing\\\\Graph_Parsing\\\\Cache\\\\";
+        string path = Properties.Settings.Default.CachePath;
 
         /// <summary>
         /// A missing file is reported to the user and null is returned. Any other I/O or

@@ -16,5 +16,17 @@ namespace Graph_Gen.Properties
                 return defaultInstance;
             }
         }
+
+        // The folder that Form1 writes the layout files to.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Text_Files")]
+        public string OutputFolder
+        {
+            get
+            {
+                return ((string)(this["OutputFolder"]));
+            }
+        }
     }
 }

@@ -10,5 +10,35 @@ namespace Graph_Parsing.Properties {
                 return defaultInstance;
             }
         }
+
+        // The road map database, as the Data Source part of a connection string.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=Databases/DB.mdb")]
+        public string DBPath {
+            get {
+                return ((string)(this["DBPath"]));
+            }
+        }
+
+        // The folder of the cache files, ending in a separator.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Cache/")]
+        public string CachePath {
+            get {
+                return ((string)(this["CachePath"]));
+            }
+        }
+
+        // The map page that Real Maps writes.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Maps/path.html")]
+        public string MapFile {
+            get {
+                return ((string)(this["MapFile"]));
+            }
+        }
     }
 }

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Graph_Parsing;
+using Xunit;
+using static Tests.FormDriver;
+
+namespace Tests
+{
+    // Form1's jobs on example.txt, the README's example: three clusters of four points, every
+    // connectivity 100, so Parser gives the same edges on every run.
+    public class GraphParsingTests : IDisposable
+    {
+        readonly Form1 form = new Form1();
+
+        public GraphParsingTests()
+        {
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        static string Output => Form1.richTextBox1.Text;
+
+        void Load()
+        {
+            Type(form, "textBoxFile", "example.txt");
+            Click(form, "buttonLoad");
+        }
+
+        void Query(int srcCID, int srcPID, int destCID, int destPID)
+        {
+            Type(form, "textBoxSrcCID", srcCID);
+            Type(form, "textBoxSrcPID", srcPID);
+            Type(form, "textBoxDestCID", destCID);
+            Type(form, "textBoxDestPID", destPID);
+        }
+
+        // Runs one button and reads back the path and cost it printed.
+        (List<NodeID> path, double cost) Search(string button, string label)
+        {
+            Form1.richTextBox1.Text = "";
+            Click(form, button);
+            Match m = Regex.Match(Output, "^" + Regex.Escape(label) + ":(.*)\nCost: (.*)\n");
+            Assert.True(m.Success, Output);
+            List<NodeID> path = m.Groups[1].Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(n => new NodeID(int.Parse(n.Split('/')[0]), int.Parse(n.Split('/')[1]))).ToList();
+            return (path, double.Parse(m.Groups[2].Value, CultureInfo.CurrentCulture));
+        }
+
+        [Fact]
+        public void LoadReadsTheExampleAndReportsWhatItRead()
+        {
+            Load();
+            Assert.Matches("^Read 3 clusters, 12 points, [1-9][0-9]* inter-cluster edges\n$", Output);
+        }
+
+        [Fact]
+        public void SearchesShowTheirMessageBeforeALoadOrWithoutANumber()
+        {
+            Query(1, 1, 3, 4);
+            Click(form, "buttonDijkstra");
+            Assert.Equal("Load a graph file first\n", Output);
+            Load();
+            Form1.richTextBox1.Text = "";
+            Type(form, "textBoxDestPID", "x");
+            Click(form, "buttonAstar");
+            Assert.Equal("Input string was not in a correct format.\n", Output);
+        }
+
+        [Fact]
+        public void AllSearchesPrintPathsFromSourceToDestination()
+        {
+            Load();
+            Query(1, 1, 3, 4);
+            Type(form, "textBoxT1", 10);
+            Type(form, "textBoxT2", 5);
+            var djk = Search("buttonDijkstra", "Dijkstra");
+            foreach (var r in new[] { djk, Search("buttonAstar", "A*"), Search("buttonECADjk", "ECA with Dijkstra"),
+                Search("buttonECAAstar", "ECA with A*"), Search("buttonResSearch", "ResSearch") })
+            {
+                Assert.Equal(new NodeID(1, 1), r.path.First());
+                Assert.Equal(new NodeID(3, 4), r.path.Last());
+                Assert.DoesNotContain(true, r.path.Zip(r.path.Skip(1), (a, b) => a.Equals(b)));
+                Assert.True(r.cost >= djk.cost - 1e-9, r.cost + " < " + djk.cost);
+            }
+            Assert.Equal(djk.cost, Search("buttonAstar", "A*").cost, 9);
+        }
+
+        [Fact]
+        public void EdgeClusterSearchesOnALayoutFileNeedNoDatabase()
+        {
+            string dbPath = City.DBPath;
+            City.DBPath = "Data Source=Cache/no-such.db";
+            try
+            {
+                Load();
+                Query(2, 2, 3, 1);
+                Assert.Equal(new NodeID(3, 1), Search("buttonECAAstar", "ECA with A*").path.Last());
+                Assert.Equal(new NodeID(3, 1), Search("buttonECADjk", "ECA with Dijkstra").path.Last());
+            }
+            finally
+            {
+                City.DBPath = dbPath;
+            }
+        }
+
+        [Fact]
+        public void CachedEdgeClusterPathsStartAtTheSourceInEachCluster()
+        {
+            Load();
+            Type(form, "textBoxCache", "example");
+            Click(form, "buttonCreateCache");
+            Assert.Equal("Cache example created\n", Output.Split(new[] { '\n' }, 2)[1]);
+            foreach (NodeID[] q in new[] { new[] { new NodeID(1, 1), new NodeID(3, 4) }, new[] { new NodeID(2, 1), new NodeID(1, 4) }, new[] { new NodeID(3, 2), new NodeID(2, 3) } })
+            {
+                Query(q[0].ClusterID, q[0].PointID, q[1].ClusterID, q[1].PointID);
+                double best = Search("buttonDijkstra", "Dijkstra").cost;
+                var cached = Search("buttonCachedECA", "Cached ECA");
+                Assert.Equal(q[0], cached.path.First());
+                Assert.Equal(q[1], cached.path.Last());
+                Assert.True(cached.cost >= best - 1e-9);
+            }
+        }
+
+        [Fact]
+        public void AnalysisListsEveryPointForOneSource()
+        {
+            Load();
+            Click(form, "buttonCreateCache");
+            Click(form, "buttonAnalysis");
+            Analysis analysis = System.Windows.Forms.Application.OpenForms.OfType<Analysis>().Single();
+            try
+            {
+                Form1.richTextBox1.Text = "";
+                Type(analysis, "textBoxCID", 1);
+                Type(analysis, "textBoxPID", 1);
+                Click(analysis, "buttonGenerate");
+                Assert.Equal("1,1\n1,2\n1,3\n1,4\n2,1\n2,2\n2,3\n2,4\n3,1\n3,2\n3,3\n3,4\n", Output);
+            }
+            finally
+            {
+                analysis.Dispose();
+            }
+        }
+    }
+}
