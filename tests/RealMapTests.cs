@@ -40,6 +40,7 @@ namespace Tests
         {
             RealMaps form = new RealMaps();
             form.Show();
+            string shown = null;
             try
             {
                 ((ListBox)form.Controls["listBoxSourceCluster"]).SelectedIndex = 0;
@@ -72,18 +73,34 @@ namespace Tests
                     else
                         Assert.Equal(route, page);
                 }
+
+                // View Directions shows the last path in a modal window, which a timer reads and closes.
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Directions window = Application.OpenForms.OfType<Directions>().FirstOrDefault();
+                    if (window == null)
+                        return;
+                    timer.Stop();
+                    shown = window.Controls["richTextBox1"].Text;
+                    window.Close();
+                };
+                timer.Start();
+                Click(form, "buttonViewDir");
             }
             finally
             {
                 form.Dispose();
             }
-
-            // The SMS query reads the "RealMap" cache that Create Cache wrote.
-            Assert.Equal("1. Start From \"Connaught Place.\n" +
+            string directions = "1. Start From \"Connaught Place.\n" +
                 "2. Travel on \"Kasturba Gandhi Marg\" for 2.4 km. Reach \"India Gate\".\n" +
                 "3. Travel on \"Lodhi Road\" for 7.5 km. Reach \"Nehru Place\".\n" +
                 "4. Travel on \"Mathura Road\" for 25.3 km. Reach \"Ballabgarh\".\n\n" +
-                "\nTotal Distance = 35.29 km.", new SMSQuery().TextDirections("Connaught Place", "Ballabgarh"));
+                "\nTotal Distance = 35.29 km.";
+            Assert.Equal(directions, shown);
+
+            // The SMS query reads the "RealMap" cache that Create Cache wrote.
+            Assert.Equal(directions, new SMSQuery().TextDirections("Connaught Place", "Ballabgarh"));
             Assert.Equal("\"Red Fort\" does not exist in the database.", new SMSQuery().TextDirections("Connaught Place", "Red Fort"));
         }
     }
