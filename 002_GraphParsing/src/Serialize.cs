@@ -10,8 +10,8 @@ namespace Graph_Parsing
     class Serialize
     {
         /// <summary>
-        /// Writes the file under the cache folder (the CachePath setting) and overwrites any existing file with the
-        /// same name.
+        /// Writes the file under the cache folder (the CachePath setting) and overwrites any
+        /// existing file with the same name.
         /// </summary>
         public void CreateCache(string filename, object toWrite)
         {
