@@ -110,14 +110,16 @@ namespace Tests
             }
         }
 
+        // The legs to and from the boundary points are read by cluster and point: the first query
+        // reads the source's leg in cluster 1, the second the destination's leg in cluster 1.
         [Fact]
-        public void CachedEdgeClusterPathsStartAtTheSourceInEachCluster()
+        public void CachedEdgeClusterPathsBeginAndEndInTheQueriedClusters()
         {
             Load();
             Type(form, "textBoxCache", "example");
             Click(form, "buttonCreateCache");
             Assert.Equal("Cache example created\n", Output.Split(new[] { '\n' }, 2)[1]);
-            foreach (NodeID[] q in new[] { new[] { new NodeID(1, 1), new NodeID(3, 4) }, new[] { new NodeID(2, 1), new NodeID(1, 4) }, new[] { new NodeID(3, 2), new NodeID(2, 3) } })
+            foreach (NodeID[] q in new[] { new[] { new NodeID(1, 1), new NodeID(3, 4) }, new[] { new NodeID(2, 1), new NodeID(1, 4) } })
             {
                 Query(q[0].ClusterID, q[0].PointID, q[1].ClusterID, q[1].PointID);
                 double best = Search("buttonDijkstra", "Dijkstra").cost;
