@@ -466,10 +466,15 @@ namespace Graph_Parsing
 			richTextBox1.Text += x.Message + "\n";
 		}
 
-		private NodeID ReadNode(TextBox cid, TextBox pid)
+		private void RequireGraph()
 		{
 			if(myGraph == null)
 				throw new Exception("Load a graph file first");
+		}
+
+		private NodeID ReadNode(TextBox cid, TextBox pid)
+		{
+			RequireGraph();
 			return new NodeID(Int32.Parse(cid.Text), Int32.Parse(pid.Text));
 		}
 
@@ -587,8 +592,7 @@ namespace Graph_Parsing
 		{
 			try
 			{
-				if(myGraph == null)
-					throw new Exception("Load a graph file first");
+				RequireGraph();
 				EdgeCluster ec = new EdgeCluster(myGraph, false);
 				ec.higherLevelGraph.StoreInterClusterShortestPaths(textBoxCache.Text);
 				ec.StorePathsToBoundaryNodes(textBoxCache.Text);
@@ -621,8 +625,7 @@ namespace Graph_Parsing
 		{
 			try
 			{
-				if(myGraph == null)
-					throw new Exception("Load a graph file first");
+				RequireGraph();
 				new Analysis(myGraph, mathKernel).Show();
 			}
 			catch(Exception x)
