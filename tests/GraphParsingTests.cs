@@ -141,7 +141,7 @@ namespace Tests
             {
                 Form1.richTextBox1.Text = "";
                 Type(analysis, "textBoxCID", 1);
-                Type(analysis, "textBoxPID", 1);
+                Type(analysis, "textBoxPID", 2);
                 Click(analysis, "buttonGenerate");
                 Assert.Equal("1,1\n1,2\n1,3\n1,4\n2,1\n2,2\n2,3\n2,4\n3,1\n3,2\n3,3\n3,4\n", Output);
             }

@@ -29,7 +29,7 @@ namespace Tests
             RealMap map = new RealMap();
             Astar astar = new Astar(map);
             astar.InitializePath(1, 73, 3, 600);
-            Assert.Equal("1. Start From \"Connaught Place.\n" +
+            Assert.Equal("1. Start From \"Connaught Place\".\n" +
                 "2. Travel on \"Sardar Patel Marg\" for 7 km. Reach \"Dhaula Kuan\".\n" +
                 "3. Travel on \"NH 48\" for 20.4 km. Reach \"Rajiv Chowk\".\n\n" +
                 "\nTotal Distance = 27.37 km.", new Directions().GetDir(astar.path));
@@ -92,7 +92,7 @@ namespace Tests
             {
                 form.Dispose();
             }
-            string directions = "1. Start From \"Connaught Place.\n" +
+            string directions = "1. Start From \"Connaught Place\".\n" +
                 "2. Travel on \"Kasturba Gandhi Marg\" for 2.4 km. Reach \"India Gate\".\n" +
                 "3. Travel on \"Lodhi Road\" for 7.5 km. Reach \"Nehru Place\".\n" +
                 "4. Travel on \"Mathura Road\" for 25.3 km. Reach \"Ballabgarh\".\n\n" +

@@ -5,8 +5,8 @@ namespace Tests
 {
     public class ResSearchTests
     {
-        // Corridor corners (-1,0),(-1,2),(0,2),(4,2),(4,0),(3,0): the source (0,0) lies on the line
-        // of edge (4,0)-(3,0) outside it, and on edge (3,0)-(-1,0).
+        // Corridor corners (-1,0),(-1,1),(1,1),(3,1),(3,0),(1,0): the source (0,0) lies on the line
+        // of edge (3,0)-(1,0) outside it, and on edge (1,0)-(-1,0).
         [Fact]
         public void APointOnOneEdgesLineOutsideItIsStillFoundOnAnotherEdge()
         {
@@ -18,7 +18,7 @@ namespace Tests
             c.edges.Add(new EndPts(1, 2), 1);
             G.clusters.Add(c);
 
-            ResSearch rs = new ResSearch(G, 2, 2, new NodeID(1, 1), new NodeID(1, 2), false);
+            ResSearch rs = new ResSearch(G, 1, 1, new NodeID(1, 1), new NodeID(1, 2), false);
             rs.InitializePath();
             rs.CalculateShortestPathAndGeneratePathCommand();
             Assert.Equal(new[] { new NodeID(1, 1), new NodeID(1, 2) }, rs.Path);

@@ -76,7 +76,7 @@ namespace Graph_Parsing
             oConn.Open();
             // The field keeps adding up across calls, so it is reset for each route.
             totalLength = 0;
-            richTextBox1.Text += "1. Start From \"" + GetNodeName(Path[0].PointID) + ".\n";
+            richTextBox1.Text += "1. Start From \"" + GetNodeName(Path[0].PointID) + "\".\n";
             string Name = "";
             double Length = 0;
             // Numbering starts at 2 because step 1 is the start line.

@@ -9,12 +9,13 @@ namespace Graph_Parsing
         public int y;
 
         /// <summary>
-        /// Rounds up, so polygon corners shift by up to one unit towards +x and +y.
+        /// Rounds to the nearest int, so the two corners of a corridor's end edge, which lie
+        /// symmetrically around an integer end point, keep that point on the edge.
         /// </summary>
         public Point(double x, double y)
         {
-            this.x = (int)Math.Ceiling(x);
-            this.y = (int)Math.Ceiling(y);
+            this.x = (int)Math.Round(x);
+            this.y = (int)Math.Round(y);
             id = -1;
         }
 

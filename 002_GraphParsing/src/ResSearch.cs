@@ -92,8 +92,8 @@ namespace Graph_Parsing
                 }
 
             }
-            // Point rounds every corner up to an int, so nearby corners can collapse into one and
-            // must be dropped before the inside test.
+            // Point rounds every corner to the nearest int, so nearby corners can collapse into one
+            // and must be dropped before the inside test.
             RemoveDuplicatePoints();
         }
 
