@@ -241,15 +241,7 @@ namespace Graph_Parsing
 			// ratios from being clipped.
 			PlotCMD = PlotCMD + PlotCMD6 + "," +  "PlotRange->All]";
 
-			mathKernel.Compute(PlotCMD);
-			mathKernel.GraphicsHeight = pictureBox1.Height;
-			mathKernel.GraphicsWidth = pictureBox1.Width;
-			// The old chart is cleared first, so it does not stay on screen when the kernel
-			// returns no graphics.
-			pictureBox1.Image = null;
-
-			if(mathKernel.Graphics.Length > 0)
-				pictureBox1.Image = (Image)mathKernel.Graphics[mathKernel.Graphics.Length-1];
+			Form1.Compute(mathKernel, pictureBox1, PlotCMD);
 		}
 		//Function for calculating the average query time for a cachen edge search
 		private double TimeECA_C(int SrcCID, int SrcPID, int DestCID, int DestPID)

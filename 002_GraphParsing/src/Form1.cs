@@ -449,15 +449,23 @@ namespace Graph_Parsing
 		}
 		#endregion
 
-		// Sends a command to the kernel and shows its last image, as Analysis does.
 		private void Compute(string command)
 		{
+			Compute(mathKernel, pictureBox1, command);
+		}
+
+		// Sends a command to the kernel and shows its last image in the box; Analysis plots
+		// through it too.
+		internal static void Compute(MathKernel mathKernel, PictureBox pictureBox, string command)
+		{
 			mathKernel.Compute(command);
-			mathKernel.GraphicsHeight = pictureBox1.Height;
-			mathKernel.GraphicsWidth = pictureBox1.Width;
-			pictureBox1.Image = null;
+			mathKernel.GraphicsHeight = pictureBox.Height;
+			mathKernel.GraphicsWidth = pictureBox.Width;
+			// The old chart is cleared first, so it does not stay on screen when the kernel
+			// returns no graphics.
+			pictureBox.Image = null;
 			if(mathKernel.Graphics.Length > 0)
-				pictureBox1.Image = (Image)mathKernel.Graphics[mathKernel.Graphics.Length-1];
+				pictureBox.Image = (Image)mathKernel.Graphics[mathKernel.Graphics.Length-1];
 		}
 
 		// A failure is shown in the output box, as Graph_Gen shows it in its status line.
