@@ -47,8 +47,13 @@ namespace Tests
         {
             SubmitLimits("limits", "abc", "20");
             Assert.Equal("Input string was not in a correct format.", Status);
+            // A name that can't be made into a file leaves the name open to be corrected.
+            SubmitLimits("no/such", "40", "20");
+            Assert.True(form.Controls["destn"].Enabled, Status);
 
             SubmitLimits("limits", "40", "20");
+            Click(form, "submit_limits");
+            Assert.StartsWith("Limits Accepted", Status);
             Assert.Equal("<40,20>", File.ReadAllText("Text_Files/limits.txt").Trim());
         }
 
@@ -69,6 +74,8 @@ namespace Tests
         [Fact]
         public void ThreeClustersAndTheirConnectivitiesMakeAFileThatParserReads()
         {
+            // Generate_Data waits for limits and a tested cluster.
+            Click(form, "gen_pts");
             SubmitLimits("three", "40", "30");
             int[][] boxes = { new[] { 0, 0, 10, 10, 6 }, new[] { 20, 0, 10, 10, 5 }, new[] { 5, 15, 20, 10, 4 } };
             foreach (int[] b in boxes)
@@ -81,6 +88,8 @@ namespace Tests
             {
                 Type(form, "textBoxClusterConnectivity", c);
                 Click(form, "buttonSubmit");
+                // Pressed again during the pairs, it must not restart them.
+                Click(form, "buttonClusterConnectivity");
             }
 
             string[] lines = File.ReadAllLines("Text_Files/three.txt");

@@ -54,8 +54,10 @@ namespace Graph_Gen
 			C1 = C2 = 0;
 			InitializeComponent();
 			updateStatus("Form Initialized... Waiting for input...");
-			// Cluster fields stay disabled until limits are accepted.
+			// Cluster fields stay disabled until limits are accepted, and Generate_Data until a
+			// cluster's info is tested.
 			disableClusterInput();
+			this.gen_pts.Enabled = false;
 			this.buttonClusterConnectivity.Enabled = false;
 			this.buttonSubmit.Enabled = false;
 		}
@@ -68,6 +70,7 @@ namespace Graph_Gen
 			this.numpts.Enabled = true;
 			this.connects.Enabled = true;
 			this.loc_tester.Enabled = true;
+			this.gen_pts.Enabled = false;
 		}
 		private void disableClusterInput()
 		{
@@ -452,11 +455,12 @@ namespace Graph_Gen
 				this.input_maxy.Enabled = false;
 				this.destn.Enabled = false;
 
-				// destFName starts as the folder and becomes the full file path here, which open()
+				// destFName becomes the full file path in the output folder here, which open()
 				// relies on.
-				destFName = destFName +"\\"+destn.Text+".txt";
+				destFName = Properties.Settings.Default.OutputFolder +"\\"+destn.Text+".txt";
 				destF = new System.IO.FileInfo(destFName);
 				this.curr_cluster = 0;
+				this.number_clusters = 0;
 
 				// CreateText truncates an existing file. The first line holds the plane limits.
 				wrtr = destF.CreateText();
@@ -467,6 +471,10 @@ namespace Graph_Gen
 			}
 			catch(Exception x)
 			{
+				// The limits and name can be corrected and submitted again.
+				this.input_maxx.Enabled = true;
+				this.input_maxy.Enabled = true;
+				this.destn.Enabled = true;
 				this.updateStatus(x.Message);
 			}
 		}
@@ -493,8 +501,11 @@ namespace Graph_Gen
 					throw new Exception("More points mentioned than possible");
 				if(curr_connect > 100)
 					throw new Exception ("Connectivity > 100 %");
+				if(curr_width < 0 || curr_ht < 0)
+					throw new Exception("Negative width or height");
 
 				this.disableClusterInput();
+				this.gen_pts.Enabled = true;
 				this.updateStatus("Info tested.... Hit genarate Data to generate the points");
 			}
 			catch(Exception x)
@@ -517,6 +528,8 @@ namespace Graph_Gen
 			this.gen_pts.Enabled = false;
 			this.buttonSubmit.Enabled = true;
 			this.submit_limits.Enabled = false;
+			// Pressed again, it would restart the pairs at (1,2) after values already written.
+			this.buttonClusterConnectivity.Enabled = false;
 
 			// Now updating the label of the inter Cluster Connectivity..
 	
