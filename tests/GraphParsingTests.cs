@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Graph_Parsing;
@@ -58,6 +59,67 @@ namespace Tests
         {
             Load();
             Assert.Matches("^Read 3 clusters, 12 points, [1-9][0-9]* inter-cluster edges\n$", Output);
+        }
+
+        // Three clusters in a row, every connectivity 100 but none between the outer two: the
+        // middle one holds one point, so it has no edge of its own.
+        const string Row = "<30,10>\n<1,0,0,10,10,2,100>\n<1,1,1>\n<8,2,2>\n<2,12,0,5,5,1,100>\n<14,2,1>\n" +
+            "<3,20,0,10,10,2,100>\n<21,2,1>\n<28,1,2>\n100,0,100\n";
+
+        static Graph Parse(string layout)
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, layout);
+            return Parser.parseFile(new FileInfo(file));
+        }
+
+        [Fact]
+        public void EdgePlotCommandsHaveNoEmptyElements()
+        {
+            Assert.Equal("ListLinePlot[{{{1,1},{8,2}},{{21,2},{28,1}},{{1,1},{14,2}},{{8,2},{14,2}},{{14,2},{21,2}},{{14,2},{28,1}}}]",
+                Parse(Row).GenerateMathCommand());
+            // Two one-point clusters: only the edge between them.
+            Assert.Equal("ListLinePlot[{{{1,1},{11,1}}}]",
+                Parse("<20,10>\n<1,0,0,5,5,1,100>\n<1,1,1>\n<2,10,0,5,5,1,100>\n<11,1,1>\n100\n").GenerateMathCommand());
+        }
+
+        // Analysis' edge-cluster search goes from cluster 1 to 3 through the middle point.
+        [Fact]
+        public void ModifiedEdgeClusterPathKeepsAPointBetweenTwoOtherClusters()
+        {
+            Graph G = Parse(Row);
+            EdgeCluster ec = new EdgeCluster(G, false);
+            ec.ModInitializePath(new NodeID(1, 1), new NodeID(3, 2), false);
+            Assert.Equal(new[] { new NodeID(1, 1), new NodeID(1, 2), new NodeID(2, 1), new NodeID(3, 1), new NodeID(3, 2) }, ec.Path);
+        }
+
+        // Cluster 1: points 1 and 2 joined, point 3 alone. Point 1 links to cluster 2; point 3 only
+        // to cluster 3, a dead end, so it can't be reached from point 2.
+        [Fact]
+        public void EdgeClusterLeavesBySomeReachableBoundaryPoint()
+        {
+            Graph G = new Graph();
+            int[][] xs = { new[] { 0, 2, 4 }, new[] { 0 }, new[] { 4 } };
+            for (int c = 0; c < 3; c++)
+            {
+                Cluster cluster = new Cluster { clusterID = c + 1 };
+                for (int p = 1; p <= xs[c].Length; p++)
+                {
+                    cluster.points.Add(p, new Point { id = p, x = xs[c][p - 1], y = c == 0 ? 0 : 5 });
+                    cluster.matrix.Add(p, new List<int>());
+                }
+                G.clusters.Add(cluster);
+            }
+            G.clusters[0].edges.Add(new EndPts(1, 2), 1);
+            G.clusters[0].matrix[1].Add(2);
+            G.clusters[0].matrix[2].Add(1);
+            G.InterClusterEdges.Add(new InterClusterEndPts { Cid1 = 1, Pid1 = 1, Cid2 = 2, Pid2 = 1 }, 1);
+            G.InterClusterEdges.Add(new InterClusterEndPts { Cid1 = 1, Pid1 = 3, Cid2 = 3, Pid2 = 1 }, 1);
+            G.CreateInterClusterMatrix();
+
+            EdgeCluster ec = new EdgeCluster(G, false);
+            ec.InitializePath(new NodeID(1, 2), new NodeID(2, 1), false);
+            Assert.Equal(new[] { new NodeID(1, 2), new NodeID(1, 1), new NodeID(2, 1) }, ec.Path);
         }
 
         [Fact]
@@ -137,16 +199,22 @@ namespace Tests
             Click(form, "buttonCreateCache");
             Click(form, "buttonAnalysis");
             Analysis analysis = System.Windows.Forms.Application.OpenForms.OfType<Analysis>().Single();
+            TextWriter stdout = Console.Out;
+            StringWriter kernel = new StringWriter();
             try
             {
                 Form1.richTextBox1.Text = "";
                 Type(analysis, "textBoxCID", 1);
                 Type(analysis, "textBoxPID", 2);
+                Console.SetOut(kernel);
                 Click(analysis, "buttonGenerate");
                 Assert.Equal("1,1\n1,2\n1,3\n1,4\n2,1\n2,2\n2,3\n2,4\n3,1\n3,2\n3,3\n3,4\n", Output);
+                // The source itself, at cost 0, gives no ratio.
+                Assert.Matches(@"^Show\[ListPlot\[\{([-0-9.E]+,){11}0\}", kernel.ToString());
             }
             finally
             {
+                Console.SetOut(stdout);
                 analysis.Dispose();
             }
         }

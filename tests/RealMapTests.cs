@@ -9,7 +9,7 @@ using static Tests.FormDriver;
 
 namespace Tests
 {
-    // The road map of Databases/DB.sql: Delhi is cluster 1, Faridabad 2 and Gurgaon 3.
+    // The road map of Databases/DB.sql: Delhi is cluster 1, Faridabad 2, Gurgaon 3 and Sohna 22.
     public class RealMapTests
     {
         [Fact]
@@ -21,6 +21,9 @@ namespace Tests
             astar.SetPathCost();
             Assert.Equal(new[] { 73, 78, 79, 594, 596, 600 }, astar.path.Select(n => n.PointID));
             Assert.Equal(27.366, astar.Path_Cost, 3);
+            // Sohna is one place with a road to Gurgaon only.
+            astar.InitializePath(3, 600, 22, 1340);
+            Assert.Equal(new[] { 600, 598, 1340 }, astar.path.Select(n => n.PointID));
         }
 
         [Fact]
@@ -43,11 +46,15 @@ namespace Tests
             string shown = null;
             try
             {
-                ((ListBox)form.Controls["listBoxSourceCluster"]).SelectedIndex = 0;
-                ((ListBox)form.Controls["listBoxDestCluster"]).SelectedIndex = 1;
-                ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
                 ListBox sources = (ListBox)form.Controls["listBoxSourceNodes"];
                 ListBox dests = (ListBox)form.Controls["listBoxDestNodes"];
+                ((ListBox)form.Controls["listBoxSourceCluster"]).SelectedIndex = 21;
+                ((ListBox)form.Controls["listBoxDestCluster"]).SelectedIndex = 1;
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
+                Assert.Equal(new[] { "Sohna:1340" }, sources.Items.Cast<string>());
+
+                ((ListBox)form.Controls["listBoxSourceCluster"]).SelectedIndex = 0;
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
                 Assert.Equal(8, sources.Items.Count);
                 Assert.Equal(6, dests.Items.Count);
                 sources.SelectedItem = "Connaught Place:73";
@@ -59,7 +66,8 @@ namespace Tests
                     "28.5494,77.2515", "28.53,77.275", "28.51,77.292", "28.4935,77.303", "28.48,77.3045",
                     "28.4682,77.3048", "28.44,77.31", "28.4089,77.3178", "28.395,77.316", "28.377,77.314",
                     "28.36,77.32", "28.341,77.326" };
-                foreach (string button in new[] { "buttonGenSP", "buttonECA", "buttonCreateCache", "buttonCBHCache", "buttonAddCache", "buttonReadCache" })
+                string[] cbh = null;
+                foreach (string button in new[] { "buttonGenSP", "buttonECA", "buttonAddCache", "buttonReadCache", "buttonCreateCache", "buttonCBHCache" })
                 {
                     File.Delete("Maps/path.html");
                     Click(form, button);
@@ -69,7 +77,13 @@ namespace Tests
                     string[] page = Regex.Matches(File.ReadAllText("Maps/path.html"), "ll=([0-9.,]+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
                     // CBH goes by the boundary places closest to each end, a longer way here.
                     if (button == "buttonECA")
+                    {
                         Assert.Equal(new[] { route.First(), route.Last() }, new[] { page.First(), page.Last() });
+                        cbh = page;
+                    }
+                    // Add Path to Cache keeps the CBH route just shown.
+                    else if (button == "buttonReadCache")
+                        Assert.Equal(cbh, page);
                     else
                         Assert.Equal(route, page);
                 }

@@ -1,7 +1,8 @@
 -- The road map that Real Maps, Directions and the SMS query read: places (Nodes) in Delhi,
--- Faridabad and Gurgaon, with the cluster ID ranges of RealMap.GetClusterID, and the roads
--- (Arcs) between them. weight is a road's length in km, by the haversine over endNode1, the
--- inner points and endNode2; a points text ending in @ goes on in the next row of the same road.
+-- Faridabad and Gurgaon and the one-place town of Sohna, with the cluster ID ranges of
+-- RealMap.GetClusterID, and the roads (Arcs) between them. weight is a road's length in km, by
+-- the haversine over endNode1, the inner points and endNode2; a points text ending in @ goes on
+-- in the next row of the same road.
 CREATE TABLE Nodes (ID INTEGER PRIMARY KEY, nodename TEXT, Arcs INTEGER, Lat DOUBLE, Lon DOUBLE);
 CREATE TABLE Arcs (ID INTEGER PRIMARY KEY, endNode1 INTEGER, endNode2 INTEGER, arcName TEXT, weight DOUBLE, points TEXT);
 INSERT INTO Nodes VALUES (73, 'Connaught Place', 2, 28.6315, 77.2167);
@@ -22,9 +23,10 @@ INSERT INTO Nodes VALUES (594, 'Sirhaul', 3, 28.4985, 77.0835);
 INSERT INTO Nodes VALUES (595, 'Cyber City', 2, 28.4950, 77.0890);
 INSERT INTO Nodes VALUES (596, 'IFFCO Chowk', 3, 28.4722, 77.0724);
 INSERT INTO Nodes VALUES (597, 'MG Road', 4, 28.4795, 77.0800);
-INSERT INTO Nodes VALUES (598, 'Sohna Road', 2, 28.4200, 77.0400);
+INSERT INTO Nodes VALUES (598, 'Sohna Road', 3, 28.4200, 77.0400);
 INSERT INTO Nodes VALUES (599, 'Gwal Pahari', 3, 28.4370, 77.1420);
 INSERT INTO Nodes VALUES (600, 'Rajiv Chowk', 2, 28.4470, 77.0380);
+INSERT INTO Nodes VALUES (1340, 'Sohna', 1, 28.2470, 77.0660);
 INSERT INTO Arcs VALUES (1, 73, 74, 'Kasturba Gandhi Marg', 2.4197, '{(28.6220,77.2240)}');
 INSERT INTO Arcs VALUES (2, 73, 78, 'Sardar Patel Marg', 6.953, '{(28.6150,77.1950),(28.6050,77.1800)}');
 INSERT INTO Arcs VALUES (3, 74, 75, 'Shahjahan Road', 5.4757, '{(28.5950,77.2250),(28.5800,77.2150)}');
@@ -54,3 +56,4 @@ INSERT INTO Arcs VALUES (26, 596, 600, 'NH 48', 4.3783, '{(28.4600,77.0550)}');
 INSERT INTO Arcs VALUES (27, 597, 599, 'MG Road', 7.7637, '{(28.4600,77.1000),(28.4450,77.1250)}');
 INSERT INTO Arcs VALUES (28, 600, 598, 'Sohna Road', 3.0165, '{(28.4350,77.0400)}');
 INSERT INTO Arcs VALUES (29, 598, 599, 'Golf Course Extension Road', 10.152, '{(28.4280,77.0900)}');
+INSERT INTO Arcs VALUES (30, 598, 1340, 'Sohna Road', 19.4165, '{(28.3300,77.0500)}');

@@ -177,7 +177,7 @@ namespace Graph_Parsing
 			foreach(Cluster src in myGraph.clusters)
 			{
 				// Every point in every cluster becomes a destination, including the source point
-				// itself.
+				// itself, which is listed but gives no ratio.
 				foreach(KeyValuePair<int,Point> p in src.points)
 				{
 					DestPID = p.Key;
@@ -191,6 +191,9 @@ namespace Graph_Parsing
 					// Path_Cost is read below, so SetPathCost runs right after InitializePath for
 					// each destination.
 					Djk.SetPathCost();
+					// The source itself costs 0, which every ratio below would divide by.
+					if (Djk.Path_Cost == 0)
+						continue;
 					
 					astar.InitializePath(SrcCID,SrcPID,DestCID,DestPID);
 					astar.SetPathCost();

@@ -137,9 +137,10 @@ namespace Graph_Parsing
             path = new List<NodeID>();
             Num_Vertices = 0;
 
-            // If either end has no intra-cluster neighbours, path stays empty, so SetPathCost
-            // reports -1 (no route).
-            if (myGraph.clusters[SrcCID - 1].matrix[SrcPID].Count == 0 || myGraph.clusters[DestCID - 1].matrix[DestPID].Count == 0)
+            // On a graph without links between clusters, if either end has no neighbours, path
+            // stays empty, so SetPathCost reports -1 (no route). With links, an end may have only
+            // links to other clusters, so the search decides.
+            if (myGraph.InterClusterMatrix == null && (myGraph.clusters[SrcCID - 1].matrix[SrcPID].Count == 0 || myGraph.clusters[DestCID - 1].matrix[DestPID].Count == 0))
             {
                 return;
             }
@@ -287,7 +288,12 @@ namespace Graph_Parsing
                 // True only for the first node. Each later node closes the open segment and,
                 // unless it is the last one, opens the next segment at itself.
                 if (PathCount == path.Count - 1)
+                {
                     ListOfPoints += "{{" + PointX + "," + PointY + "},";
+                    // A one-node path closes its segment at the same point.
+                    if (PathCount == 0)
+                        ListOfPoints += "{" + PointX + "," + PointY + "}}}";
+                }
                 else
                 {
                     ListOfPoints += "{" + PointX + "," + PointY + "}}";

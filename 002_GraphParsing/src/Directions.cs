@@ -30,6 +30,7 @@ namespace Graph_Parsing
             {
                 NodeName = reader.GetValue(0).ToString();
             }
+            reader.Close();
             return NodeName;
         }
 
@@ -52,6 +53,7 @@ namespace Graph_Parsing
                 {
                     // Retries once with the endpoints swapped. Passing false makes a second miss
                     // report an error instead of recursing again.
+                    reader.Close();
                     Lst = RoadNameAndLength(Dst, Src, false);
                     return Lst;
                 }
@@ -65,6 +67,7 @@ namespace Graph_Parsing
                 Lst.Add(Name);
                 Lst.Add(Length.ToString());
             }
+            reader.Close();
             return Lst;
         }
 
@@ -72,48 +75,55 @@ namespace Graph_Parsing
         {
             richTextBox1.Clear();
             // Both lookup methods execute readers on oConn, so it must be open before the first
-            // one.
+            // one; it is closed again even when a lookup throws.
             oConn.Open();
-            // The field keeps adding up across calls, so it is reset for each route.
-            totalLength = 0;
-            richTextBox1.Text += "1. Start From \"" + GetNodeName(Path[0].PointID) + "\".\n";
-            string Name = "";
-            double Length = 0;
-            // Numbering starts at 2 because step 1 is the start line.
-            int counter = 2;
-            for (int i = 1; i <= Path.Count - 1; i++)
+            try
             {
-                List<string> Routes = RoadNameAndLength(Path[i - 1].PointID, Path[i].PointID, true);
-                // The first segment only starts the current leg; nothing is printed yet.
-                if (i == 1)
+                // The field keeps adding up across calls, so it is reset for each route.
+                totalLength = 0;
+                richTextBox1.Text += "1. Start From \"" + GetNodeName(Path[0].PointID) + "\".\n";
+                string Name = "";
+                double Length = 0;
+                // Numbering starts at 2 because step 1 is the start line.
+                int counter = 2;
+                for (int i = 1; i <= Path.Count - 1; i++)
                 {
-                    Name = Routes[0];
-                    Length = Convert.ToDouble(Routes[1]);
-                    continue;
-                }
-                // A change of road name ends the current leg at Path[i - 1], where the previous
-                // segment ended.
-                if (Routes[0] != Name)
-                {
-                    Length = Math.Round(Length, 1);
-                    richTextBox1.Text += counter + ". Travel on \"" + Name + "\" for " + Length + " km. Reach \"" + GetNodeName(Path[i - 1].PointID) + "\".\n";
-                    Name = Routes[0];
-                    Length = Convert.ToDouble(Routes[1]);
-                    counter++;
-                    continue;
-                }
-                // Segments on the same road join into one leg, so 1.2 and 0.4 km print as 1.6 km.
-                Length += Convert.ToDouble(Routes[1]);
+                    List<string> Routes = RoadNameAndLength(Path[i - 1].PointID, Path[i].PointID, true);
+                    // The first segment only starts the current leg; nothing is printed yet.
+                    if (i == 1)
+                    {
+                        Name = Routes[0];
+                        Length = Convert.ToDouble(Routes[1]);
+                        continue;
+                    }
+                    // A change of road name ends the current leg at Path[i - 1], where the previous
+                    // segment ended.
+                    if (Routes[0] != Name)
+                    {
+                        Length = Math.Round(Length, 1);
+                        richTextBox1.Text += counter + ". Travel on \"" + Name + "\" for " + Length + " km. Reach \"" + GetNodeName(Path[i - 1].PointID) + "\".\n";
+                        Name = Routes[0];
+                        Length = Convert.ToDouble(Routes[1]);
+                        counter++;
+                        continue;
+                    }
+                    // Segments on the same road join into one leg, so 1.2 and 0.4 km print as 1.6 km.
+                    Length += Convert.ToDouble(Routes[1]);
 
+                }
+                // The loop never prints the last leg, so it is printed here, ending at the final node.
+                Length = Math.Round(Length, 1);
+                richTextBox1.Text += counter + ". Travel on \"" + Name + "\" for " + Length + " km. Reach \"" + GetNodeName(Path[Path.Count - 1].PointID) + "\".\n\n";
+                // Legs round to one decimal but the total rounds to two, so the printed legs may not
+                // add up to it exactly.
+                totalLength = Math.Round(totalLength, 2);
+                richTextBox1.Text += "\nTotal Distance = " + totalLength + " km.";
+                oConn.Close();
             }
-            // The loop never prints the last leg, so it is printed here, ending at the final node.
-            Length = Math.Round(Length, 1);
-            richTextBox1.Text += counter + ". Travel on \"" + Name + "\" for " + Length + " km. Reach \"" + GetNodeName(Path[Path.Count - 1].PointID) + "\".\n\n";
-            // Legs round to one decimal but the total rounds to two, so the printed legs may not
-            // add up to it exactly.
-            totalLength = Math.Round(totalLength, 2);
-            richTextBox1.Text += "\nTotal Distance = " + totalLength + " km.";
-            oConn.Close();
+            finally
+            {
+                oConn.Close();
+            }
         }
 
         public string GetDir(List<NodeID> Path)

@@ -133,12 +133,16 @@ namespace Graph_Parsing
                     Num_Vertices += Djk.Num_Vertices;
                 }
                 // Only consecutive higher-level nodes in the same cluster have a stored route; a
-                // step between clusters adds nothing here.
+                // step between clusters adds only a node whose next step leaves its cluster too.
                 for (int i = 1; i <= HLSP.Count - 1; i++)
                 {
                     int ClusterID = higherLevelGraph.ReverseMapping[HLSP[i].PointID].ClusterID;
                     if (higherLevelGraph.ReverseMapping[HLSP[i - 1].PointID].ClusterID != ClusterID)
+                    {
+                        if (i != HLSP.Count - 1 && ClusterID != higherLevelGraph.ReverseMapping[HLSP[i + 1].PointID].ClusterID)
+                            Path.Add(new NodeID(ClusterID, higherLevelGraph.ReverseMapping[HLSP[i].PointID].PointID));
                         continue;
+                    }
                     int[] EndPointPIDs = new int[2];
                     EndPointPIDs[0] = higherLevelGraph.ReverseMapping[HLSP[i - 1].PointID].PointID;
                     EndPointPIDs[1] = higherLevelGraph.ReverseMapping[HLSP[i].PointID].PointID;
@@ -242,6 +246,7 @@ namespace Graph_Parsing
             Source = S;
             Dest = D;
             Path = new List<NodeID>();
+            HLSP = new List<NodeID>();
             Num_Vertices = 0;
             this.djk = djk;
             if (S.ClusterID == D.ClusterID && S.PointID == D.PointID)

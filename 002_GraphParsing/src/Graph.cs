@@ -96,7 +96,7 @@ namespace Graph_Parsing
 
         /// <summary>
         /// Clusters marked -1 are skipped. The comma logic joins segment lists across clusters and
-        /// then the inter-cluster segments.
+        /// then the inter-cluster segments; a cluster with no edges adds no comma.
         /// </summary>
         public string GenerateMathCommand()
         {
@@ -107,7 +107,7 @@ namespace Graph_Parsing
             {
                 if (c.clusterID == -1) continue;
                 total += c.edges.Count;
-                if (notFirst != 0) command += ",";
+                if (notFirst != 0 && c.edges.Count != 0) command += ",";
 
                 int PrintCommaFirst = 0;
                 foreach (KeyValuePair<EndPts, int> ed in c.edges)
@@ -119,7 +119,7 @@ namespace Graph_Parsing
                     if (notFirst == 0) notFirst = 1;
                 }
             }
-            if (InterClusterEdges.Count != 0) command += ",";
+            if (InterClusterEdges.Count != 0 && total != 0) command += ",";
             notFirst = 0;
             foreach (KeyValuePair<InterClusterEndPts, int> ed in InterClusterEdges)
             {

@@ -301,8 +301,8 @@ namespace Graph_Parsing
         /// <returns>The Pathto Thr Closet Boundary Node and the points themselves</returns>
         public PathToClosestBoundary ClosestBoundaryNode(NodeID N, Graph G, bool djk)
         {
-            // -1 is the "nothing chosen yet" marker. If the cluster has no boundary nodes, pid
-            // stays -1 and the path comes back empty.
+            // -1 is the "nothing chosen yet" marker. If the cluster has no boundary node that can
+            // be reached, pid stays -1 and the path comes back empty.
             double minCost = -1;
             int pid = -1;
             
@@ -335,8 +335,10 @@ namespace Graph_Parsing
                     position = A.path;
                     Num_Vertices += A.Num_Vertices;
                 }
-                // The first boundary node is taken even when it is unreachable (cost -1). Later
-                // candidates only need a lower cost, so a -1 result can also win.
+                // An unreachable boundary node (cost -1) is passed over. The first reachable one is
+                // taken, and later candidates only need a lower cost.
+                if (tempCost == -1)
+                    continue;
                 if (minCost == -1)
                 {
                     minCost = tempCost;

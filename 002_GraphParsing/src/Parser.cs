@@ -244,7 +244,9 @@ namespace Graph_Parsing
 
             while ((line = textReader.ReadLine()) != null)
             {
-                // An empty line would throw here, since line[0] is read before any length check.
+                // An empty line, such as one between cluster blocks, is passed over.
+                if (line.Length == 0)
+                    continue;
                 if (line[0] == '<')
                 {
                     digits = processS(line);

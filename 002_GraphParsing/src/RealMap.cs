@@ -118,7 +118,9 @@ namespace Graph_Parsing
                     AddToLatLonPairs(LatLonPairs, points);
                     if (MorePoints(points))
                     {
-                        dr.Read();
+                        // A last row that promises more ends the road here.
+                        if (!dr.Read())
+                            break;
                         points = dr.GetValue(0).ToString();
                     }
                     else
@@ -173,7 +175,10 @@ namespace Graph_Parsing
                     if (MorePoints(points))
                     {
                         if (!dr.Read())
+                        {
                             MessageBox.Show("ID=" + id + " false " + iterations);
+                            break;
+                        }
                         iterations++;
                         points = dr.GetValue(3).ToString();
                     }
@@ -212,6 +217,7 @@ namespace Graph_Parsing
             if (!dr.Read())
             {
                 MessageBox.Show("[AddNodeToList]Error: Nothing to read.");
+                dr.Close();
                 return;
             }
 

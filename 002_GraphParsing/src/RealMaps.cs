@@ -456,10 +456,38 @@ namespace Graph_Parsing
 				case 13:
 					strClusterQuery += "ID>=1258 AND ID<=1324";
 					break;
+				case 14:
+					strClusterQuery += "ID=1333";
+					break;
+				case 15:
+					strClusterQuery += "ID=1334";
+					break;
+				case 16:
+					strClusterQuery += "ID=1335";
+					break;
+				case 17:
+					strClusterQuery += "ID=1336";
+					break;
+				case 18:
+					strClusterQuery += "ID=1337";
+					break;
+				case 19:
+					strClusterQuery += "ID=1338";
+					break;
+				case 20:
+					strClusterQuery += "ID=1339";
+					break;
+				case 21:
+					strClusterQuery += "ID=1340";
+					break;
+				case 22:
+					strClusterQuery += "ID=1341";
+					break;
 				// Any other index shows the error and returns before querying, so the node list
 				// stays empty after the earlier Clear.
 				default:
 					MessageBox.Show("Error. Cluster Index = " + SelectedIndex.ToString());
+					DBConnection.Close();
 					return;
 			}
 
@@ -660,18 +688,18 @@ namespace Graph_Parsing
 			int dn = Convert.ToInt32(split[1]);
 			EdgeCluster ec;
 			ec = new EdgeCluster(RMap,false);
-			// This route is not stored in Shortest_Path, so caching and directions still use the
-			// previous route.
 			ec.InitializePath(new NodeID(sc, sn),new NodeID(dc, dn),false);
 			CreateHTMLPath(ec.Path);
 			webBrowser1.Navigate(path_file);
+			// Kept for Add Path to Cache and View Directions.
+			Shortest_Path = ec.Path;
 		}
 
 		private void buttonAddCache_Click(object sender, System.EventArgs e)
 		{	
 			Serialize S = new Serialize();
-			// Shortest_Path is set only by the A* and cached CBH buttons; before either runs it is
-			// null.
+			// Shortest_Path is set by the A*, CBH and cached CBH buttons; before any of them runs
+			// it is null.
 			S.CreateCache("path.dat",Shortest_Path);
 		}
 

@@ -412,8 +412,11 @@ namespace Graph_Parsing
                     && Parser.min(x, x_prime) <= Polygon[i].x && Parser.max(x,x_prime) >= Polygon[i].x)
                 {
                     // A polygon corner lying on the ray would be counted once for each of its two
-                    // edges, so one of those counts is taken back.
+                    // edges, so one of those counts is taken back; both go when the ray only
+                    // touches the corner, with its two neighbours on one side of the ray.
                     numIntersect--;
+                    if ((Polygon[(i + Polygon.Count - 1) % Polygon.Count].y - y) * (Polygon[(i + 1) % Polygon.Count].y - y) > 0)
+                        numIntersect--;
                 }
                 //If arbitrary point and point max_x+1 intersect, then add one to numIntersect
                 if (Parser.intersects(x, y, x_prime, y_prime, Polygon[i].x, Polygon[i].y, Polygon[(i + 1) % Polygon.Count].x, Polygon[(i + 1) % Polygon.Count].y))

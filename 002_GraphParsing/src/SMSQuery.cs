@@ -26,58 +26,65 @@ namespace Graph_Parsing
         public string TextDirections(string Source,string Dest)
         {
             string Result = "";
-            // The connection opened here is closed on each return path, but not if a query or the
-            // path search throws.
+            // The connection opened here is closed on every return path, and also when a query or
+            // the path search throws.
             oConn.Open();
-
-            int SourceID, DestID;
-
-            string sqlQuery = "SELECT ID from Nodes WHERE nodename=?";
-            OleDbCommand myCommand = new OleDbCommand(sqlQuery, oConn);
-            // A null name is sent as DBNull, which never equals any nodename, so it reports "does
-            // not exist".
-            myCommand.Parameters.AddWithValue("?", (object)Source ?? DBNull.Value);
-            OleDbDataReader myReader = myCommand.ExecuteReader();
-
-
-            if (!myReader.Read())
+            try
             {
-                Result = "\"" + Source + "\" does not exist in the database.";
-                oConn.Close();
+
+                int SourceID, DestID;
+
+                string sqlQuery = "SELECT ID from Nodes WHERE nodename=?";
+                OleDbCommand myCommand = new OleDbCommand(sqlQuery, oConn);
+                // A null name is sent as DBNull, which never equals any nodename, so it reports "does
+                // not exist".
+                myCommand.Parameters.AddWithValue("?", (object)Source ?? DBNull.Value);
+                OleDbDataReader myReader = myCommand.ExecuteReader();
+
+
+                if (!myReader.Read())
+                {
+                    Result = "\"" + Source + "\" does not exist in the database.";
+                    oConn.Close();
+                    return Result;
+                }
+            
+                // Only the first matching row is used when several nodes share a name.
+                SourceID = Convert.ToInt32(myReader.GetValue(0));
+
+                sqlQuery = "SELECT ID from Nodes WHERE nodename=?";
+                myCommand = new OleDbCommand(sqlQuery, oConn);
+                myCommand.Parameters.AddWithValue("?", (object)Dest ?? DBNull.Value);
+                myReader = myCommand.ExecuteReader();
+
+                if (!myReader.Read())
+                {
+                    Result = "\"" + Dest + "\" does not exist in the database.";
+                    oConn.Close();
+                    return Result;
+                }
+
+                DestID = Convert.ToInt32(myReader.GetValue(0));
+
+                // Cluster IDs come from the RealMap so NodeID matches how the path finder keys nodes.
+                int SourceCluster = RMap.GetClusterID(SourceID);
+                int DestCluster = RMap.GetClusterID(DestID);
+
+                EdgeCluster PathFinder = new EdgeCluster(RMap);
+
+                PathFinder.CachedInitializePath(new NodeID(SourceCluster, SourceID), new NodeID(DestCluster, DestID), "RealMap");
+
+                Directions getDir = new Directions();
+
+                Result = getDir.GetDir(PathFinder.Path);
+                oConn.Close();            
+            
                 return Result;
             }
-            
-            // Only the first matching row is used when several nodes share a name.
-            SourceID = Convert.ToInt32(myReader.GetValue(0));
-
-            sqlQuery = "SELECT ID from Nodes WHERE nodename=?";
-            myCommand = new OleDbCommand(sqlQuery, oConn);
-            myCommand.Parameters.AddWithValue("?", (object)Dest ?? DBNull.Value);
-            myReader = myCommand.ExecuteReader();
-
-            if (!myReader.Read())
+            finally
             {
-                Result = "\"" + Dest + "\" does not exist in the database.";
                 oConn.Close();
-                return Result;
             }
-
-            DestID = Convert.ToInt32(myReader.GetValue(0));
-
-            // Cluster IDs come from the RealMap so NodeID matches how the path finder keys nodes.
-            int SourceCluster = RMap.GetClusterID(SourceID);
-            int DestCluster = RMap.GetClusterID(DestID);
-
-            EdgeCluster PathFinder = new EdgeCluster(RMap);
-
-            PathFinder.CachedInitializePath(new NodeID(SourceCluster, SourceID), new NodeID(DestCluster, DestID), "RealMap");
-
-            Directions getDir = new Directions();
-
-            Result = getDir.GetDir(PathFinder.Path);
-            oConn.Close();            
-            
-            return Result;
            
         }
     }

@@ -18,8 +18,14 @@ namespace Graph_Parsing
             Stream stream = File.Open(path + filename, FileMode.Create);
             BinaryFormatter bformatter = new BinaryFormatter();
 
-            bformatter.Serialize(stream, toWrite);
-            stream.Close();
+            try
+            {
+                bformatter.Serialize(stream, toWrite);
+            }
+            finally
+            {
+                stream.Close();
+            }
         }
 
         string path = Properties.Settings.Default.CachePath;
@@ -47,8 +53,14 @@ namespace Graph_Parsing
             // Deserialization is restricted to types from the listed assemblies; any other type
             // throws SerializationException.
             bformatter.Binder = new CacheBinder();
-            temp = bformatter.Deserialize(fs);
-            fs.Close();
+            try
+            {
+                temp = bformatter.Deserialize(fs);
+            }
+            finally
+            {
+                fs.Close();
+            }
             return temp;
         }
 
